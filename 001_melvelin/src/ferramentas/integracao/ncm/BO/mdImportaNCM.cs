@@ -890,7 +890,7 @@ namespace melvelin.ferramentas.integracao.ncm.BO
                         // A non-numeric code throws here, and the whole file is rejected through
                         // the catch below.
                         var NatPisCofinsCodigo = int.Parse(fields[0].ToString());
-                        if (CST == "80" && (NatPisCofinsCodigo < 200 && NatPisCofinsCodigo > 700))
+                        if (CST == "80" && (NatPisCofinsCodigo < 200 || NatPisCofinsCodigo > 700))
                         {
                             continue;
                         }
