@@ -7,7 +7,7 @@ CREATE TABLE tblNCM (
     NO_Subposicao1 VARCHAR(5),
     NO_Subposicao2 VARCHAR(6),
     NO_Item VARCHAR(7),
-    NO_NCM VARCHAR(8),
+    NO_NCM VARCHAR(8) PRIMARY KEY,
     DS_NCM VARCHAR(1200),
     PC_IF DECIMAL(7,2),
     PC_IFI DECIMAL(7,2),

@@ -34,7 +34,7 @@ namespace melvelin.ferramentas.integracao.ncm
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Forms.frmAtualizadorFiscal(null, null, null, null, null, param));
+            Application.Run(new frmAtualizadorFiscal(null, null, null, null, null, param));
         }
     }
 }
