@@ -1,5 +1,6 @@
 using sqlserver;
 using System;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using Xunit;
@@ -44,13 +45,21 @@ namespace melvelin.Tests
         /// <summary>Executa os comandos (com parâmetros @p0, @p1...) e devolve o primeiro valor do último.</summary>
         public object Executa(String sql, params object[] valores)
         {
+            DataTable tabela = Consulta(sql, valores);
+            return tabela.Rows.Count > 0 && tabela.Columns.Count > 0 ? tabela.Rows[0][0] : null;
+        }
+
+        public DataTable Consulta(String sql, params object[] valores)
+        {
             using (SqlConnection con = new SqlConnection(String.Format("Data Source={0}; Initial Catalog={1}; User Id={2}; Password={3};", Servidor, Nome, Usuario, Senha)))
             {
                 con.Open();
                 SqlCommand cmd = new SqlCommand(sql, con);
                 for (int i = 0; i < valores.Length; i++)
                     cmd.Parameters.AddWithValue("@p" + i, valores[i]);
-                return cmd.ExecuteScalar();
+                DataTable tabela = new DataTable();
+                tabela.Load(cmd.ExecuteReader());
+                return tabela;
             }
         }
 

@@ -7,7 +7,7 @@ namespace melvelin.Tests
     /// <summary>
     /// Cliente (003) sem o serviço escutando na porta 8022.
     /// </summary>
-    [Collection("Servico")]
+    [Collection("Banco")]
     public class ClienteTests
     {
         [Fact]
