@@ -430,6 +430,7 @@ namespace melvelin.servicowindows
 
         public Servico()
         {
+            InitializeComponent();
         }
 
         protected override void OnStart(string[] args)
