@@ -49,18 +49,17 @@ namespace melvelin.Tests
         }
 
         /// <summary>Preenche e grava o frmConfiguracoes quando ele abre.</summary>
-        private static Func<Form, bool> Configura(String servidor, String banco)
+        private static Action<Form> Configura(String servidor, String banco)
         {
             return form =>
             {
                 if (!(form is frmConfiguracoes))
-                    return false;
+                    return;
                 Campo<TextEdit>(form, "txtServidor").Text = servidor;
                 Campo<TextEdit>(form, "txtBanco").Text = banco;
                 Campo<TextEdit>(form, "txtUsuario").Text = "sa";
                 Campo<TextEdit>(form, "txtSenha").Text = "Senha123";
                 Campo<SimpleButton>(form, "btnGravar").PerformClick();
-                return true;
             };
         }
 

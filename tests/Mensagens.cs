@@ -14,8 +14,8 @@ namespace melvelin.Tests
     {
         public readonly List<String> Textos = new List<String>();
 
-        /// <summary>Chamado para cada outro formulário modal aberto; devolve true quando o tratou.</summary>
-        public Func<Form, bool> AoAbrirDialogo;
+        /// <summary>Chamado para cada outro formulário modal aberto.</summary>
+        public Action<Form> AoAbrirDialogo;
 
         private readonly Timer timer = new Timer { Interval = 100 };
 

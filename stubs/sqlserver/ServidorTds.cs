@@ -5,6 +5,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace sqlserver
@@ -72,7 +73,7 @@ namespace sqlserver
         {
             using (SqliteConnection con = AbreBanco(banco, true))
             {
-                foreach (String lote in System.Text.RegularExpressions.Regex.Split(script, @"^\s*GO\s*$", System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                foreach (String lote in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
                 {
                     foreach (String comando in TradutorSql.Traduz(lote))
                     {

@@ -38,10 +38,12 @@ namespace sqlserver
         /// <summary>SELECT TOP n ... vira SELECT ... LIMIT n, no fim do mesmo SELECT (antes do ')' que o fecha).</summary>
         private static String TraduzTop(String comando)
         {
-            Match top;
-            while ((top = Regex.Matches(Mascara(comando), @"\bSELECT\s+(TOP\s*\(?\s*(\d+)\s*\)?\s)", Opcoes).Cast<Match>().LastOrDefault()) != null)
+            while (true)
             {
                 String mascara = Mascara(comando);
+                Match top = Regex.Matches(mascara, @"\bSELECT\s+(TOP\s*\(?\s*(\d+)\s*\)?\s)", Opcoes).Cast<Match>().LastOrDefault();
+                if (top == null)
+                    return comando;
                 int fim = top.Index, nivel = 0;
                 for (; fim < mascara.Length; fim++)
                 {
@@ -52,7 +54,6 @@ namespace sqlserver
                 }
                 comando = comando.Insert(fim, " LIMIT " + top.Groups[2].Value + " ").Remove(top.Groups[1].Index, top.Groups[1].Length);
             }
-            return comando;
         }
 
         /// <summary>
