@@ -45,8 +45,10 @@ namespace sqlserver
                     if ((status & 0x18) != 0)
                     {
                         if ((status & 0x08) != 0 && transacao != 0)
+                        {
                             ExecutaNoBanco("ROLLBACK");
-                        transacao = 0;
+                            transacao = 0;
+                        }
                         resposta.EnvChange(18, new byte[0], new byte[0]);
                     }
 
@@ -55,7 +57,7 @@ namespace sqlserver
                     {
                         case PreLogin: RespondePreLogin(resposta); break;
                         case Login7: continua = Entra(dados, resposta); break;
-                        case LoteSql: Executa(Encoding.Unicode.GetString(dados, PulaCabecalhos(dados), dados.Length - PulaCabecalhos(dados)), null, resposta); break;
+                        case LoteSql: Executa(Encoding.Unicode.GetString(dados).Substring(PulaCabecalhos(dados) / 2), null, resposta); break;
                         case Rpc: ExecutaRpc(dados, resposta); break;
                         case GerenteTransacao: Transacao(dados, resposta); break;
                         case Atencao: resposta.Fim(Resposta.Done, Resposta.DoneAtencao, 0, 0); break;
@@ -187,7 +189,8 @@ namespace sqlserver
         {
             Func<int, String> campo = posicao => Encoding.Unicode.GetString(dados, BitConverter.ToUInt16(dados, posicao), BitConverter.ToUInt16(dados, posicao + 2) * 2);
             String usuario = campo(40);
-            byte[] senha = Encoding.Unicode.GetBytes(campo(44));
+            byte[] senha = new byte[BitConverter.ToUInt16(dados, 46) * 2];
+            Buffer.BlockCopy(dados, BitConverter.ToUInt16(dados, 44), senha, 0, senha.Length);
             for (int i = 0; i < senha.Length; i++)
             {
                 int b = senha[i] ^ 0xA5;
