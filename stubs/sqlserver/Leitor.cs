@@ -47,7 +47,7 @@ namespace sqlserver
 
         /// <summary>
         /// TYPE_INFO e valor de um parâmetro, nos tipos que o SqlClient envia para os valores deste
-        /// projeto: inteiros, bit, float, decimal, datetime, (n)varchar e varbinary.
+        /// projeto: inteiros e nvarchar.
         /// </summary>
         public object Valor()
         {
@@ -55,23 +55,12 @@ namespace sqlserver
             switch (tipo)
             {
                 case 0x26: // INTN
-                case 0x68: // BITN
-                case 0x6D: // FLTN
-                case 0x6F: // DATETIMN
                 {
                     Byte();
                     int tamanho = Byte();
                     if (tamanho == 0)
                         return null;
                     byte[] v = Bytes(tamanho);
-                    if (tipo == 0x68)
-                        return v[0] != 0;
-                    if (tipo == 0x6D)
-                        return tamanho == 4 ? BitConverter.ToSingle(v, 0) : BitConverter.ToDouble(v, 0);
-                    if (tipo == 0x6F)
-                        return tamanho == 4
-                            ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(v, 0)).AddMinutes(BitConverter.ToUInt16(v, 2))
-                            : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(v, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(v, 4) / 0.3));
                     switch (tamanho)
                     {
                         case 1: return (int)v[0];
@@ -80,31 +69,12 @@ namespace sqlserver
                         default: return BitConverter.ToInt64(v, 0);
                     }
                 }
-                case 0x6A: // DECIMALN
-                case 0x6C: // NUMERICN
-                {
-                    Byte();
-                    Byte();
-                    byte escala = (byte)Byte();
-                    int tamanho = Byte();
-                    if (tamanho == 0)
-                        return null;
-                    bool positivo = Byte() == 1;
-                    byte[] v = new byte[16];
-                    Buffer.BlockCopy(Bytes(tamanho - 1), 0, v, 0, tamanho - 1);
-                    return new decimal(BitConverter.ToInt32(v, 0), BitConverter.ToInt32(v, 4), BitConverter.ToInt32(v, 8), !positivo, escala);
-                }
                 case 0xE7: // NVARCHAR
-                case 0xA7: // VARCHAR
-                case 0xA5: // VARBINARY
                 {
                     int maximo = UShort();
-                    if (tipo != 0xA5)
-                        Bytes(5); // colação
+                    Bytes(5); // colação
                     byte[] v = maximo == 0xFFFF ? Plp() : Curto();
-                    if (v == null || tipo == 0xA5)
-                        return v;
-                    return tipo == 0xE7 ? Encoding.Unicode.GetString(v) : Encoding.GetEncoding(1252).GetString(v);
+                    return v == null ? null : Encoding.Unicode.GetString(v);
                 }
                 default:
                     throw new NotSupportedException("Tipo de parâmetro TDS não suportado: 0x" + tipo.ToString("X2"));

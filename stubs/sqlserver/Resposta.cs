@@ -134,7 +134,7 @@ namespace sqlserver
 
         #region Resultados
 
-        private enum Tipo { Inteiro, Bit, Decimal, Real, Data, Texto }
+        private enum Tipo { Inteiro, Decimal, Texto }
 
         /// <summary>
         /// COLMETADATA e um ROW por linha. O tipo de cada coluna sai dos valores (inteiro como int, ou
@@ -169,10 +169,7 @@ namespace sqlserver
                 switch (tipos[i])
                 {
                     case Tipo.Inteiro: Byte(0x26); Byte(tamanhos[i]); break;
-                    case Tipo.Bit: Byte(0x68); Byte(1); break;
                     case Tipo.Decimal: Byte(0x6A); Byte(17); Byte(38); Byte(tamanhos[i]); break;
-                    case Tipo.Real: Byte(0x6D); Byte(8); break;
-                    case Tipo.Data: Byte(0x6F); Byte(8); break;
                     default: Byte(0xE7); UShort(tamanhos[i] > 4000 ? 0xFFFF : 8000); Escreve(Colacao); break;
                 }
                 BVarChar(nomes[i].Length > 128 ? nomes[i].Substring(0, 128) : nomes[i]);
@@ -190,12 +187,9 @@ namespace sqlserver
         {
             switch (Type.GetTypeCode(tipo))
             {
-                case TypeCode.Boolean: return Tipo.Bit;
                 case TypeCode.Byte: case TypeCode.SByte: case TypeCode.Int16: case TypeCode.UInt16:
                 case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: return Tipo.Inteiro;
                 case TypeCode.Decimal: return Tipo.Decimal;
-                case TypeCode.Single: case TypeCode.Double: return Tipo.Real;
-                case TypeCode.DateTime: return Tipo.Data;
                 default: return Tipo.Texto;
             }
         }
@@ -203,10 +197,8 @@ namespace sqlserver
         /// <summary>Valores de tipos diferentes na mesma coluna: o tipo numérico mais largo, ou texto.</summary>
         private static Tipo Combina(Tipo a, Tipo b)
         {
-            if (a == Tipo.Texto || b == Tipo.Texto || a == Tipo.Data || b == Tipo.Data)
+            if (a == Tipo.Texto || b == Tipo.Texto)
                 return Tipo.Texto;
-            if (a == Tipo.Real || b == Tipo.Real)
-                return Tipo.Real;
             return a == Tipo.Decimal || b == Tipo.Decimal ? Tipo.Decimal : Tipo.Inteiro;
         }
 
@@ -220,16 +212,14 @@ namespace sqlserver
                     return v < int.MinValue || v > int.MaxValue ? 8 : 4;
                 case Tipo.Decimal:
                     return valor == null ? 0 : (decimal.GetBits(Convert.ToDecimal(valor))[3] >> 16) & 0xFF;
-                case Tipo.Texto:
-                    return valor == null ? 0 : Texto(valor).Length;
                 default:
-                    return 0;
+                    return valor == null ? 0 : Texto(valor).Length;
             }
         }
 
         private static String Texto(object valor)
         {
-            return valor is byte[]? Convert.ToBase64String((byte[])valor) : Convert.ToString(valor, System.Globalization.CultureInfo.InvariantCulture);
+            return Convert.ToString(valor, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private void Valor(Tipo tipo, int tamanho, object valor)
@@ -250,10 +240,6 @@ namespace sqlserver
                     Byte(tamanho);
                     if (tamanho == 4) Int(Convert.ToInt32(valor)); else Long(Convert.ToInt64(valor));
                     break;
-                case Tipo.Bit:
-                    Byte(1);
-                    Byte((bool)valor ? 1 : 0);
-                    break;
                 case Tipo.Decimal:
                     decimal d = Convert.ToDecimal(valor);
                     int[] partes = decimal.GetBits(d);
@@ -265,16 +251,6 @@ namespace sqlserver
                     Byte(17);
                     Byte(d < 0 ? 0 : 1);
                     Int(partes[0]); Int(partes[1]); Int(partes[2]); Int(0);
-                    break;
-                case Tipo.Real:
-                    Byte(8);
-                    Escreve(BitConverter.GetBytes(Convert.ToDouble(valor)));
-                    break;
-                case Tipo.Data:
-                    DateTime data = (DateTime)valor;
-                    Byte(8);
-                    Int((data.Date - new DateTime(1900, 1, 1)).Days);
-                    Int((int)Math.Round(data.TimeOfDay.TotalMilliseconds * 0.3));
                     break;
                 default:
                     byte[] bytes = Encoding.Unicode.GetBytes(Texto(valor));

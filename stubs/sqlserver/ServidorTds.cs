@@ -5,7 +5,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace sqlserver
@@ -67,19 +66,16 @@ namespace sqlserver
         }
 
         /// <summary>
-        /// Executa um script T-SQL (lotes separados por linhas GO) no banco, criando o arquivo se faltar.
+        /// Executa um script T-SQL (um só lote) no banco, criando o arquivo se faltar.
         /// </summary>
         public void ExecutaScript(String banco, String script)
         {
             using (SqliteConnection con = AbreBanco(banco, true))
             {
-                foreach (String lote in Regex.Split(script, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                foreach (String comando in TradutorSql.Traduz(script))
                 {
-                    foreach (String comando in TradutorSql.Traduz(lote))
-                    {
-                        using (SqliteCommand cmd = new SqliteCommand(comando, con))
-                            cmd.ExecuteNonQuery();
-                    }
+                    using (SqliteCommand cmd = new SqliteCommand(comando, con))
+                        cmd.ExecuteNonQuery();
                 }
             }
         }
