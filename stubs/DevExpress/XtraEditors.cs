@@ -131,17 +131,6 @@ namespace DevExpress.XtraEditors
         public int SelectedIndex
         {
             get { return selecionado; }
-            set
-            {
-                if (value >= 0 && value < Controls.Count)
-                {
-                    ((RadioButton)Controls[value]).Checked = true;
-                    return;
-                }
-                foreach (RadioButton botao in Controls)
-                    botao.Checked = false;
-                Seleciona(-1);
-            }
         }
 
         private void Seleciona(int indice)

@@ -128,21 +128,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public delegate void CellValueChangedEventHandler(object sender, CellValueChangedEventArgs e);
 
-    public class CellValueChangedEventArgs : EventArgs
-    {
-        public CellValueChangedEventArgs(int rowHandle, GridColumn column, object value)
-        {
-            RowHandle = rowHandle;
-            Column = column;
-            Value = value;
-        }
-
-        public int RowHandle { get; }
-
-        public GridColumn Column { get; }
-
-        public object Value { get; }
-    }
+    public class CellValueChangedEventArgs : EventArgs { }
 }
 
 namespace DevExpress.XtraGrid.Views.Grid
@@ -261,10 +247,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (propriedade == null || Equals(Convert.ToString(valor), Convert.ToString(propriedade.GetValue(linhas[linha]))))
                 return;
 
-            GridColumn gridColumn = (GridColumn)grade.Columns[coluna].Tag;
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(linha, gridColumn, valor));
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs());
             propriedade.SetValue(linhas[linha], valor == null ? null : propriedade.Converter.ConvertFrom(valor));
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(linha, gridColumn, valor));
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs());
             MostraLinha(linha);
         }
     }

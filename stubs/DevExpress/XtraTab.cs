@@ -9,8 +9,6 @@ namespace DevExpress.XtraTab
 
     public class XtraTabControl : TabControl, ISupportInitialize
     {
-        private TabPage anterior;
-
         public TabPage SelectedTabPage
         {
             get { return SelectedTab; }
@@ -27,11 +25,7 @@ namespace DevExpress.XtraTab
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (SelectedTab == anterior)
-                return;
-            TabPageChangedEventArgs args = new TabPageChangedEventArgs(anterior, SelectedTab);
-            anterior = SelectedTab;
-            SelectedPageChanged?.Invoke(this, args);
+            SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs());
         }
 
         public void BeginInit() { }
@@ -41,16 +35,5 @@ namespace DevExpress.XtraTab
 
     public delegate void TabPageChangedEventHandler(object sender, TabPageChangedEventArgs e);
 
-    public class TabPageChangedEventArgs : EventArgs
-    {
-        public TabPageChangedEventArgs(TabPage prevPage, TabPage page)
-        {
-            PrevPage = prevPage;
-            Page = page;
-        }
-
-        public TabPage PrevPage { get; }
-
-        public TabPage Page { get; }
-    }
+    public class TabPageChangedEventArgs : EventArgs { }
 }
