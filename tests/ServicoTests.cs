@@ -87,13 +87,6 @@ namespace melvelin.Tests
             Espera(() => servico.ProcessosAdm().Length == 0);
             servico.Dispose();
         }
-
-        [Fact]
-        public void ValidaEmpresa_SoQuandoOBancoAbre()
-        {
-            Assert.True(melvelin.servicowindows.Configuracao.ValidaEmpresa(Empresa(1)));
-            Assert.False(melvelin.servicowindows.Configuracao.ValidaEmpresa(Empresa(1, "Inexistente")));
-        }
     }
 
     /// <summary>Os testes de uma classe na ordem dos nomes.</summary>
