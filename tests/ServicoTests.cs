@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Serialization;
@@ -56,6 +58,10 @@ namespace melvelin.Tests
             Assert.Contains("Serviço iniciado: Loja - Emp: 1", servico.Log);
             Assert.Contains("Empresa 1 Usuario 7 Banco Loja Host " + banco.Servidor + " Login sa Provedor MSSQL", servico.LogAdm);
             Assert.Contains("Empresa 4 Usuario 0 Banco Loja", servico.LogAdm);
+            // A RPC só aceita a própria máquina: pelos endereços de rede, a porta 8022 recusa a conexão.
+            foreach (IPAddress endereco in NetworkInterface.GetAllNetworkInterfaces().SelectMany(i => i.GetIPProperties().UnicastAddresses).Select(u => u.Address)
+                .Where(e => e.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(e)))
+                Assert.Throws<SocketException>(() => new TcpClient(endereco.ToString(), 8022).Close());
         }
 
         [Fact]

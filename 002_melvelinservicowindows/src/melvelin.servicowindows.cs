@@ -704,6 +704,7 @@ namespace melvelin.servicowindows
         public static int Inicia(IMetodosRemotos obj)
         {
             return Conexao.Inicia(obj);
+                CustomChannelAttributes["rejectRemoteRequests"] = true;
         }
     }
 }
