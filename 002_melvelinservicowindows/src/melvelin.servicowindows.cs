@@ -125,14 +125,14 @@ namespace melvelin.servicowindows
             try
             {
                 List<Empresa> empresas = new List<Empresa>();
-                StreamReader reader = new StreamReader(@"C:\AlmeTo\melvelin.net\config\melvelin.servicowindows.config");
-                XmlSerializer serializer = new XmlSerializer(typeof(List<Empresa>));
-                empresas = (serializer.Deserialize(reader) as List<Empresa>);
-                reader.Close();
-                reader.Dispose();
+                using (StreamReader reader = new StreamReader(@"C:\AlmeTo\melvelin.net\config\melvelin.servicowindows.config"))
+                {
+                    XmlSerializer serializer = new XmlSerializer(typeof(List<Empresa>));
+                    empresas = (serializer.Deserialize(reader) as List<Empresa>);
+                }
                 return empresas;
             }
-            catch (Exception)
+            catch (Exception ex) when (ex is FileNotFoundException || ex is DirectoryNotFoundException)
             {
                 return new List<Empresa>();
             }
