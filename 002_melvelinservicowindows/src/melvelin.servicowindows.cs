@@ -331,7 +331,10 @@ namespace melvelin.servicowindows
             try
             {
                 if (Finalizando)
+                {
+                    Finalizando = false;
                     return;
+                }
 
                 string caminhoArquivo = AppDomain.CurrentDomain.BaseDirectory + "\\melvelin.service.exe";
 
