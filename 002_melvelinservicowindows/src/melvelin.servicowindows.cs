@@ -369,7 +369,7 @@ namespace melvelin.servicowindows
             }
             catch (Exception ex)
             {
-                Mensagem = ex.Message + Environment.StackTrace;
+                Mensagem = ex.Message + ex.StackTrace;
             }
         }
 
@@ -399,7 +399,7 @@ namespace melvelin.servicowindows
             }
             catch (Exception ex)
             {
-                Mensagem = ex.Message + Environment.StackTrace;
+                Mensagem = ex.Message + ex.StackTrace;
                 return false;
             }
         }
@@ -489,8 +489,8 @@ namespace melvelin.servicowindows
 
                 foreach (Empresa empresa in NaoCarregar)
                 {
-                    File.AppendAllText(@"C:\almeto\melvelin.net\config\logcesadmservice.txt", "Empresa removida da configuração durante inicialização " + empresa.ToString() + DateTime.Now.ToString() + Environment.NewLine);
-                    Configuracao.RemoveEmpresa(empresa);
+                    retRetorno retorno = Configuracao.RemoveEmpresa(empresa);
+                    File.AppendAllText(@"C:\almeto\melvelin.net\config\logcesadmservice.txt", (retorno.Sucesso ? "Empresa removida da configuração durante inicialização " : "Empresa não removida da configuração durante inicialização (" + retorno.Mensagem + ") ") + empresa.ToString() + DateTime.Now.ToString() + Environment.NewLine);
                 }
             }
             catch (Exception ex)
@@ -503,6 +503,7 @@ namespace melvelin.servicowindows
         {
             try
             {
+                lock (AdmServices)
                 if (!AdmServices.ContainsKey(empresa.ToString()))
                 {
                     AdmService admService = new AdmService(empresa);
@@ -527,6 +528,7 @@ namespace melvelin.servicowindows
                 bool reiniciar = false;
                 foreach (Empresa empresa in Configuracao.ValidaEmpresas())
                 {
+                    lock (AdmServices)
                     if (AdmServices.ContainsKey(empresa.ToString()))
                     {
                         AdmServices[empresa.ToString()].FinalizaServico();
@@ -541,8 +543,9 @@ namespace melvelin.servicowindows
                 if (reiniciar)
                     IniciaServicosADMAsync();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                File.AppendAllText(@"C:\almeto\melvelin.net\config\logcesadmservice.txt", "Guardiao_DoWork" + DateTime.Now.ToString() + ex.Message + Environment.NewLine);
             }
         }
 
@@ -555,6 +558,7 @@ namespace melvelin.servicowindows
         protected override void OnStop()
         {
             File.AppendAllText(@"C:\almeto\melvelin.net\config\logcesadmservice.txt", "Stop" + Environment.NewLine);
+            lock (AdmServices)
             foreach (var AdmService in AdmServices.Values)
             {
                 AdmService.FinalizaServico();
@@ -573,6 +577,7 @@ namespace melvelin.servicowindows
 
         retRetorno IMetodosRemotos.RemoveEmpresa(Empresa empresa)
         {
+            lock (AdmServices)
             if (AdmServices.ContainsKey(empresa.ToString()))
             {
                 AdmServices[empresa.ToString()].FinalizaServico();
@@ -699,6 +704,7 @@ namespace melvelin.servicowindows
                 CustomChannelAttributes["port"] = PortaTCP;
                 CustomChannelAttributes["typeFilterLevel"] = TypeFilterLevel.Low;
                 CustomChannelAttributes["name"] = System.Guid.NewGuid().ToString();
+                CustomChannelAttributes["rejectRemoteRequests"] = true;
 
                 return new TcpChannel(CustomChannelAttributes, null, binSrvSinks);
             }
@@ -707,7 +713,6 @@ namespace melvelin.servicowindows
         public static int Inicia(IMetodosRemotos obj)
         {
             return Conexao.Inicia(obj);
-                CustomChannelAttributes["rejectRemoteRequests"] = true;
         }
     }
 }
