@@ -5,6 +5,7 @@ using melvelin.ferramentas.integracao.ncm.BO;
 using melvelin.ferramentas.integracao.ncm.Forms;
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -224,10 +225,20 @@ namespace melvelin.Tests
         public void TOM_CodigoNasCidadesPeloIBGE()
         {
             banco.Executa("INSERT INTO tblCidades (ID_Cidade, NM_Cidade) VALUES (3550308, 'São Paulo'), (3304557, 'Rio de Janeiro')");
+            SqlConnection.ClearAllPools();
 
             Assert.Equal("Tabela de Municipio atualizado o cadastro TOM com sucesso.", Importa(Links + "TOM/municipios_tom.csv", mdImportaNCM.Tipos_Importacao.TOM));
+            Assert.Equal(1, ConexoesAbertas()); // só a que voltou ao pool: a da verificação da conexão não fica aberta
 
             Assert.Equal(new object[] { "7107", DBNull.Value }, banco.Consulta("SELECT ID_TOM FROM tblCidades ORDER BY ID_Cidade DESC").Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
+        /// <summary>As conexões TCP estabelecidas com a porta do substituto do SQL Server (lado do cliente).</summary>
+        private int ConexoesAbertas()
+        {
+            String porta = ":" + int.Parse(banco.Servidor.Split(',')[1]).ToString("X4");
+            return File.ReadAllLines("/proc/net/tcp").Skip(1).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                .Count(c => c[2].EndsWith(porta) && c[3] == "01");
         }
 
         [Fact]

@@ -602,8 +602,8 @@ namespace melvelin.ferramentas.integracao.ncm.BO
         {
             try
             {
-                SqlConnection con = new SqlConnection(connectionString);
-                con.Open();
+                using (SqlConnection con = new SqlConnection(connectionString))
+                    con.Open();
             }
             catch (Exception)
             {
