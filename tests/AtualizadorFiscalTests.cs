@@ -163,7 +163,7 @@ namespace melvelin.Tests
 
             Assert.Equal("CEST's atualizados com sucesso.", Importa(Links + "CEST/TABELA-CEST.csv", mdImportaNCM.Tipos_Importacao.CEST));
 
-            Assert.Equal(new[] { "22021000-0300700", "84713012-2100100", "84714100-2100100" },
+            Assert.Equal(new[] { "2202-1709900", "22021000-0300700", "84713012-2100100", "84714100-2100100" },
                 banco.Consulta("SELECT NO_NCM, NO_CEST FROM tblCEST ORDER BY NO_NCM").Rows.Cast<DataRow>().Select(r => r[0] + "-" + r[1]));
             Assert.Equal(new object[] { "0300700", "2100100", DBNull.Value },
                 banco.Consulta("SELECT NO_CEST FROM Produtos ORDER BY CódigoDeBarra").Rows.Cast<DataRow>().Select(r => r[0]));

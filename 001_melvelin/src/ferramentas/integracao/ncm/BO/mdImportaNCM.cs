@@ -283,9 +283,9 @@ namespace melvelin.ferramentas.integracao.ncm.BO
                     sqlCest.Clear();
                     sqlCest.Append(" UPDATE Produtos ");
                     // This covers products whose exact NCM matches exactly one tblCEST row. The
-                    // value is taken from the first row whose NCM is a prefix of the product's
-                    // NCM. If none is found, '0' is written.
-                    sqlCest.Append(" SET NO_CEST = ISNULL((SELECT TOP 1 NO_CEST FROM tblCEST C WHERE C.NO_NCM = SUBSTRING(P.NO_Codigo_NCM, 1, LEN(C.NO_NCM)) AND C.NO_NCM = SUBSTRING(P.NO_Codigo_NCM, 1, LEN(C.NO_NCM)) ),'0') ");
+                    // value is taken from the longest row whose NCM is a prefix of the product's
+                    // NCM, which is that exact match. If none is found, '0' is written.
+                    sqlCest.Append(" SET NO_CEST = ISNULL((SELECT TOP 1 NO_CEST FROM tblCEST C WHERE C.NO_NCM = SUBSTRING(P.NO_Codigo_NCM, 1, LEN(C.NO_NCM)) AND C.NO_NCM = SUBSTRING(P.NO_Codigo_NCM, 1, LEN(C.NO_NCM)) ORDER BY LEN(C.NO_NCM) DESC ),'0') ");
                     sqlCest.Append(" FROM Produtos P ");
                     sqlCest.Append(" WHERE CódigoDeBarra IN (SELECT P.CódigoDeBarra FROM Produtos P INNER JOIN tblCEST C ON P.NO_Codigo_NCM = C.NO_NCM GROUP BY P.CódigoDeBarra HAVING COUNT(C.NO_CEST) = 1) ");
                     com.CommandText = sqlCest.ToString();
