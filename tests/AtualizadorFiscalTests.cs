@@ -186,12 +186,17 @@ namespace melvelin.Tests
         {
             banco.Executa("INSERT INTO tblPis_Cofins_Natureza (NO_CST, CD_Naturaza, NO_Versao) VALUES ('4', '999', 3)");
 
-            Assert.Equal("Naturezas atualizadas com sucesso.", Importa(Links + "NaturezaPisCofins/", mdImportaNCM.Tipos_Importacao.Nat_PISCOFINS));
+            using (Mensagens mensagens = new Mensagens())
+            {
+                Assert.Equal("Naturezas atualizadas com sucesso.", Importa(Links + "NaturezaPisCofins/", mdImportaNCM.Tipos_Importacao.Nat_PISCOFINS));
+                Assert.Empty(mensagens.Textos);
+            }
 
             DataTable naturezas = banco.Consulta("SELECT NO_CST, DS_Grupo, CD_Naturaza, NO_NCM, PC_PIS, PC_Cofins, NO_Competencia_inicio, NO_Versao FROM tblPis_Cofins_Natureza ORDER BY CD_Naturaza");
-            Assert.Equal(2, naturezas.Rows.Count);
+            Assert.Equal(3, naturezas.Rows.Count);
             Assert.Equal(new object[] { "4", "Geral", "101", "22021000", 0m, 0m, "01012020", 4 }, naturezas.Rows[0].ItemArray);
             Assert.Equal(new object[] { "80", "Geral", "201", "27101259", 1.65m, 7.6m, "01012020", 4 }, naturezas.Rows[1].ItemArray);
+            Assert.Equal(new object[] { 0.65m, 0m }, new[] { naturezas.Rows[2]["PC_PIS"], naturezas.Rows[2]["PC_Cofins"] }); // linha de oito campos, sem a COFINS
         }
 
         [Fact]

@@ -909,7 +909,8 @@ namespace melvelin.ferramentas.integracao.ncm.BO
                         NatPisCofins.NO_NCM = fields[4];
 
                         // Files without rate columns leave PC_PIS and PC_COFINS at their default
-                        // of zero. An unparsable rate also becomes zero.
+                        // of zero, and a line without the COFINS column leaves PC_COFINS at zero.
+                        // An unparsable rate also becomes zero.
                         if (fields.Length > 7)
                         {
                             decimal decPisAliq;
@@ -917,7 +918,7 @@ namespace melvelin.ferramentas.integracao.ncm.BO
                             // separator has to match the machine's settings.
                             NatPisCofins.PC_PIS = decimal.TryParse(fields[7].ToString(), out decPisAliq) ? decPisAliq : decimal.Zero;
                             decimal decCofinsAliq;
-                            NatPisCofins.PC_COFINS = decimal.TryParse(fields[8].ToString(), out decCofinsAliq) ? decCofinsAliq : decimal.Zero;
+                            NatPisCofins.PC_COFINS = fields.Length > 8 && decimal.TryParse(fields[8].ToString(), out decCofinsAliq) ? decCofinsAliq : decimal.Zero;
                         }
                         lstNaturezaPisCofins.Add(NatPisCofins);
                     }
