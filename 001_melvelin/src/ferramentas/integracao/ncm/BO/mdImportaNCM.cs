@@ -1259,10 +1259,11 @@ namespace melvelin.ferramentas.integracao.ncm.BO
 
         public String RetornaEstado()
         {
-            // Reads the UF of the first company parameter row. A failed query gives "".
+            // Reads the UF of the first company parameter row. A failed query or an empty table
+            // gives "".
             String sql = " SELECT TOP 1 UF FROM tblParametros_empresa ";
             DataTable dtEmpresa = RetornaTable(sql);
-            if (dtEmpresa == null)
+            if (dtEmpresa == null || dtEmpresa.Rows.Count == 0)
                 return "";
 
             return dtEmpresa.Rows[0]["UF"].ToString();
