@@ -27,12 +27,9 @@ namespace melvelin.ferramentas.integracao.ncm
             InitializeComponent();
 
             // Modo de inicialização e visibilidade do botão Editar
-            var FormHandler = !(Host != null && Database != null && User != null && Password != null && Estado != null) == true
-                ? false
-                : true;
             // All five connection arguments must be non-null for this to be true. Any missing one
             // leaves the form using the stored settings, with the Editar button shown.
-            TP_Inicializacao = FormHandler;
+            TP_Inicializacao = Host != null && Database != null && User != null && Password != null && Estado != null;
             if (TP_Inicializacao)
                 btnEditar.Visible = false;
 
