@@ -128,8 +128,8 @@ namespace melvelin.ferramentas.integracao.ncm.BO
             else if (TP_Importacao == (int)Tipos_Importacao.ICMS)
             {
                 // The UF picks which adjustment files CodigosICMS lists in CodigosLinks.
-                var CsvTom = new CodigosICMS(pUF);
-                var lstCodigos = CsvTom.CodigosLinks;
+                var ICMS = new CodigosICMS(pUF);
+                var lstCodigos = ICMS.CodigosLinks;
 
                 // Each file is committed in its own transaction. If a later file fails, the
                 // earlier files stay in the database, and the message for the failed file is
