@@ -462,7 +462,7 @@ namespace melvelin.servicowindows
             {
                 List<Empresa> NaoCarregar = Configuracao.ValidaEmpresas();
 
-                foreach (Empresa empresa in Configuracao.RetornaConfig().FindAll((e) => !(NaoCarregar.Find(p => p.Equals(e)) != null)))
+                foreach (Empresa empresa in Configuracao.RetornaConfig().FindAll((e) => NaoCarregar.Find(p => p.Equals(e)) == null))
                 {
                     IniciaServicoEmpresa(empresa);
                 }
